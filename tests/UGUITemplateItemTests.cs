@@ -65,6 +65,7 @@ public class UGUITemplateItemTests
     public void StylesPairWithComponentsByIndexUpToTheShorterListSkippingNullSlots()
     {
         var item = Program.Build(Program.Load(Template));
+        // more components than styles, the first slot empty: the second component has no style
         item.textFields    = new[] { null, item.textFields[0] };
         item.buttons       = new[] { null, item.buttons[0] };
         item.images        = new[] { null, item.images[0] };
@@ -72,6 +73,7 @@ public class UGUITemplateItemTests
         item.UpdateStyle();
         AssertUnstyled(item, 1);
 
+        // more styles than components: no style reaches past the components
         item.textFields    = new TMP_Text[0];
         item.buttons       = new UnityEngine.UI.Selectable[0];
         item.images        = new UnityEngine.UI.Image[0];
