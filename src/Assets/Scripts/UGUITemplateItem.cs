@@ -157,11 +157,11 @@ namespace UGUITemplating
             public string name;
             public Param_Material material;
 
-            public void ApplyStyle(MeshRenderer mr)
+            public void ApplyStyle(MeshRenderer component)
             {
                 if(material.apply)
                 {
-                    mr.sharedMaterial = material.param;
+                    component.sharedMaterial = material.param;
                 }
             }
         }
