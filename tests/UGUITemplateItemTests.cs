@@ -3,6 +3,7 @@ using System.IO;
 using TMPro;
 using UGUITemplating;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -75,8 +76,8 @@ public class UGUITemplateItemTests
 
         // more styles than components: no style reaches past the components
         item.textFields    = new TMP_Text[0];
-        item.buttons       = new UnityEngine.UI.Selectable[0];
-        item.images        = new UnityEngine.UI.Image[0];
+        item.buttons       = new Selectable[0];
+        item.images        = new Image[0];
         item.meshRenderers = new MeshRenderer[0];
         item.UpdateStyle();
     }
